@@ -197,7 +197,7 @@ public class BoardLogic : MonoBehaviour
 			UnityScript.Lang.Array swap	= currdepth;
 			
 			currdepth	= nextdepth;
-			nextdepth	= swap;
+			nextdepth	= new UnityScript.Lang.Array();
 		}
 		
 		return (Hex[])(collect.ToBuiltin(typeof(Hex)));

@@ -1,0 +1,7 @@
+[System.Serializable]
+public class Chord
+{
+	public static string[] NOTES = MidiNumber.NOTES;
+
+	public string[] notes;
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class ChordProgression
+{
+	public Chord[] verse;
+	public Chord[] chorus;
+}

@@ -1,0 +1,5 @@
+[System.Serializable]
+public class Pattern
+{
+	public Rhythm rhythm;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public partial class ScoreboardHeader : MonoBehaviour
+{
+	public TextMesh title;
+}

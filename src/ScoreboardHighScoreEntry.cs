@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[System.Serializable]
+public partial class ScoreboardHighScoreEntry : MonoBehaviour
+{
+	public TextMesh placement;
+	public TextMesh level;
+	public TextMesh score;
+	public TextMesh time;
+}
