@@ -91,6 +91,8 @@ public class ActionManager : MonoBehaviour
 	
 	protected virtual void Run(GameAction action)
 	{
+		print("beat " + _current + ": " + action.GetType().Name);
+		
 		if(!_listeners.ContainsKey(action.channel)) return;
 		
 		string name = "Event" + action.GetType().Name.Substring("Action".Length);

@@ -1,23 +1,10 @@
-// Stands in for the OpenFeint online leaderboard service: it keeps the scores submitted to it, per
-// leaderboard, and writes a leaderboard out when asked to show it.
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stands in for the OpenFeint online leaderboard service (a sign-in service that can't be had
+// here): it keeps the scores submitted to it and writes a leaderboard out when asked to show it.
 public static class OpenFeint
 {
-	private static Dictionary<string, List<long>> _leaderboards = new Dictionary<string, List<long>>();
+	private static OnlineLeaderboards _leaderboards = new OnlineLeaderboards("OpenFeint");
 
-	public static void SubmitScore(string leaderboardId, long score)
-	{
-		if (!_leaderboards.ContainsKey(leaderboardId)) _leaderboards[leaderboardId] = new List<long>();
-		_leaderboards[leaderboardId].Add(score);
-	}
+	public static void SubmitScore(string leaderboardId, long score) { _leaderboards.Submit(leaderboardId, score); }
 
-	public static void ShowLeaderboard(string leaderboardId)
-	{
-		List<long> scores = new List<long>(_leaderboards.GetValueOrDefault(leaderboardId, new List<long>()));
-		scores.Sort((a, b) => b.CompareTo(a));
-		Debug.Log("OpenFeint leaderboard " + leaderboardId + ": " + string.Join(", ", scores));
-	}
+	public static void ShowLeaderboard(string leaderboardId) { _leaderboards.Show(leaderboardId); }
 }
