@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public static float step = 0.02f;
+		const float step = 0.02f;
 
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();

@@ -39,8 +39,6 @@ namespace UnityEngine
 		{
 			Engine.destroyQueue.Add(obj);
 		}
-
-		public override string ToString() { return name; }
 	}
 
 	public class Component : Object
@@ -95,9 +93,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public class RequireComponent : Attribute
 	{
-		public Type requiredComponent;
-
-		public RequireComponent(Type requiredComponent) { this.requiredComponent = requiredComponent; }
+		public RequireComponent(Type requiredComponent) { }
 	}
 
 	public class GameObject : Object

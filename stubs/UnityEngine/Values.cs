@@ -11,7 +11,6 @@ namespace UnityEngine
 
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
-		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 
@@ -28,11 +27,10 @@ namespace UnityEngine
 		}
 	}
 
+	// Rotations are not modelled: the game only passes identity and its own transforms' rotation on.
 	public struct Quaternion
 	{
-		public float x, y, z, w;
-
-		public static Quaternion identity { get { return new Quaternion { w = 1 }; } }
+		public static Quaternion identity { get { return new Quaternion(); } }
 	}
 
 	public struct Rect
