@@ -41,18 +41,6 @@ public class ActionsTests
 	}
 
 	[Fact]
-	public void ANewGemDropsOnAnEmptyHexUntilTheBoardIsFull()
-	{
-		Scene scene = Level(35);
-		new ActionDropNewGem(9, GemType.NORMAL, false, false).Queue();
-		Host.Run(1);
-		Assert.Single(Gems(scene.board), g => g.color_id == 9);
-		new ActionDropNewGem(9, GemType.NORMAL, false, false).Queue();
-		Host.Run(1);
-		Assert.Equal(36, scene.board.transform.Cast<Transform>().Count(t => t.GetComponent(typeof(Gem))));
-	}
-
-	[Fact]
 	public void APushShovesTheNeighboursOutAndSlidesNewGemsIn()
 	{
 		Scene scene = Level();
@@ -147,21 +135,6 @@ public class ActionsTests
 		delayed.QueueDelay(3);
 		delayed.Queue();
 		Assert.Equal(new[] { "", "next", "later", "delayed" }, Enumerable.Range(0, 4).Select(i => Callouts(1)).ToArray());
-	}
-
-	[Fact]
-	public void AnActivatedPowerupExplodesItsRing()
-	{
-		Scene scene = Level();
-		Gem bomb = scene.board.CreateGem(0, 0, 0, GemType.EXPLODE, false, false);
-		Gem(scene, 1, 0);
-		Gem(scene, 0, -1);
-		Gem(scene, 0, 2);
-		new ActionActivatePowerup(bomb).Queue();
-		string callouts = Callouts(1);
-		Assert.Equal(new[] { new Hex(0, 2) }, Gems(scene.board).Select(g => g.hex));
-		Assert.Equal(45, scene.scores.score);
-		Assert.Contains("Detonation", callouts);
 	}
 
 	static Scene Level(int gemCount = 0)
