@@ -136,9 +136,9 @@ public class BloomEffect : Effect
 			// Hyper bloom
 			HexDirection[] directions = new HexDirection[] { HexDirection.DR, HexDirection.DR,
 			                                  HexDirection.DL, HexDirection.DL,
+			                                  HexDirection.L, HexDirection.L,
 			                                  HexDirection.UL, HexDirection.UL,
 			                                  HexDirection.UR, HexDirection.UR,
-			                                  HexDirection.L, HexDirection.L,
 			                                  HexDirection.R, HexDirection.R };
 			// Hyper needs a 12-step walk from some seed, two steps in each direction, landing only
 			// on group gems.

@@ -37,7 +37,7 @@ public class BoardBounds : MonoBehaviour
 		if(CheckBounds(hex)) 
 		{
 			// A hex holding a cell counts as empty only when removeCell is set.
-			if(!board.GetCell(hex) || removeCell) _emptyHexes.Add(hex);
+			if((!board.GetCell(hex) || removeCell) && !_emptyHexes.Contains(hex)) _emptyHexes.Add(hex);
 		}
 	}
 	

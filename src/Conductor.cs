@@ -96,6 +96,7 @@ public class Conductor : MonoBehaviour
 		_progression = _song.chordProgression.verse;
 		_progressionIndex = 0;
 		_repeatIndex = 0;
+		repeat = verseRepeat;
 		count=0;
 		_nextCount=0;
 		drumCount = 0;

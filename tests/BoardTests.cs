@@ -13,6 +13,10 @@ public class BoardTests
 		Hex[] hexes = Gems(scene.board).Select(g => g.hex).ToArray();
 		Assert.Equal(36, hexes.Distinct().Count());
 		Assert.Equal(Hex.Null, scene.board.randomEmptyHex);
+		scene.board.bounds.EmptyHex(hexes[0]);
+		scene.board.bounds.EmptyHex(hexes[0]);
+		scene.board.bounds.FillHex(hexes[0]);
+		Assert.False(scene.board.bounds.hasEmptyHexes);
 
 		new ActionRemoveGem(scene.board.GetGem(hexes[5]), true).Queue();
 		new ActionDropNewGem(7, GemType.NORMAL, false, false).Queue();
@@ -118,7 +122,10 @@ public class BoardTests
 		Hex[] walk = { new Hex(-1, 2), new Hex(0, 1), new Hex(1, 0), new Hex(1, -1), new Hex(1, -2), new Hex(0, -1), new Hex(-1, 0), new Hex(-1, 1), new Hex(-2, 2), new Hex(-3, 2), new Hex(0, 0), new Hex(0, 2) };
 		Assert.Equal("P990", Forms(area.Take(7)));
 		Assert.Equal("490", Forms(Enumerable.Range(-3, 7).Select(u => new Hex(u, 1))));
-		Assert.Equal("H2440", Forms(walk));
+		Hex[] centre = { new Hex(-1, 0) };
+		Board board = Empty().board;
+		Assert.Equal("H2440", Forms(board.GetPerimeterHexes(centre, 2).Except(board.GetPerimeterHexes(centre, 1))));
+		Assert.Equal("1440", Forms(walk));
 		Assert.Equal("1440", Forms(area.Take(12)));
 		Assert.Equal("F14000", Forms(area.Take(30)));
 	}
