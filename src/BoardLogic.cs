@@ -194,8 +194,6 @@ public class BoardLogic : MonoBehaviour
 				}
 			}
 			
-			UnityScript.Lang.Array swap	= currdepth;
-			
 			currdepth	= nextdepth;
 			nextdepth	= new UnityScript.Lang.Array();
 		}
