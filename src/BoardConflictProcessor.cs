@@ -51,13 +51,13 @@ public class BoardConflictProcessor : ActionProcessor
 		{
 			for(int j = 0; j < shoveActions.Length; j++)
 			{
-				if(((ActionShoveGemAt)shoveActions[j]).index == ((ActionRemoveGem)removeActions[i]).index) // Conflict detected.
+				if(shoveActions[j].index == removeActions[i].index) // Conflict detected.
 				{
 					print("PUSSSSSH");
 					//Push the remove action to the NEXT BEAT and apply a wait time until it is executed
 					
-					((ActionRemoveGem)removeActions[i]).QueueDelay(UnityEngine.Mathf.Floor(action.animTime()));
-					Managers.Actions.PushActionToNextBeat(((ActionRemoveGem)removeActions[i]).index);
+					removeActions[i].QueueDelay(Mathf.Floor(action.animTime()));
+					Managers.Actions.PushActionToNextBeat(removeActions[i].index);
 				}
 			}
 		}

@@ -12,7 +12,7 @@ public class BoardLogic : MonoBehaviour
 	
 	public virtual void Awake()
 	{
-		board = (Board)GetComponent(typeof(Board)) as Board;
+		board = (Board)GetComponent(typeof(Board));
 	}
 	
 	// Given a set of seed gems, segment the array into arrays of seeds grouped in clusters of the same color
@@ -198,7 +198,7 @@ public class BoardLogic : MonoBehaviour
 			nextdepth	= new UnityScript.Lang.Array();
 		}
 		
-		return (Hex[])(collect.ToBuiltin(typeof(Hex)));
+		return (Hex[])collect.ToBuiltin(typeof(Hex));
 	}	
 	
 	public virtual void Main()

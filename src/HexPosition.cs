@@ -21,7 +21,7 @@ public class HexPosition : MonoBehaviour
 			Vector3 pos = transform.localPosition;
 			pos.y = 0;
 			transform.localPosition = pos;
-			transform.localScale 		= Vector3.one * (2) * HexMap.UnitLength;
+			transform.localScale 		= Vector3.one * 2 * HexMap.UnitLength;
 		}
 	}
 }

@@ -30,7 +30,7 @@ public partial class ScoreboardTest : MonoBehaviour
 		if (GUI.Button (new Rect (10,230,150,30), "Submit Campaign")) {
 			// The int overload of Random.Range excludes its maximum, so the campaign level is 0 to
 			// 29.
-			_scoreboard.CheckForHighScore(new HighScore(UnityBuiltins.parseInt(score), (int)Mathf.Round(UnityEngine.Random.Range(0, 30))), GameMode.CAMPAIGN);
+			_scoreboard.CheckForHighScore(new HighScore(UnityBuiltins.parseInt(score), UnityEngine.Random.Range(0, 30)), GameMode.CAMPAIGN);
 		}
 		if (GUI.Button (new Rect (10,260,150,30), "Submit Arcade")) {
 			// The level is parsed as a float and truncated, so "2.7" submits level 2.
