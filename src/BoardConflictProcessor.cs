@@ -78,20 +78,20 @@ public class BoardConflictProcessor : ActionProcessor
 		foreach(GameAction sa in shoveActions)
 		{
 			
-			Hex u = ((ActionShoveGemAt)sa).hex;
-			HexDirection v = ((ActionShoveGemAt)sa).direction;
+			Hex otherHex = ((ActionShoveGemAt)sa).hex;
+			HexDirection otherDirection = ((ActionShoveGemAt)sa).direction;
 			// Only a shove arriving from the opposite direction can meet this one, and only if its
 			// hex lies along direction from hex.
-			if(direction != HexMap.Opposite(v)) continue;
-			if(direction != HexMap.TestAlignment(hex, u)) continue;
+			if(direction != HexMap.Opposite(otherDirection)) continue;
+			if(direction != HexMap.TestAlignment(hex, otherHex)) continue;
 			int cascadeAhead = 0;
-			Hex testingHex = hex; // alias for hex param just a char is fine
+			Hex testingHex = hex;
 			Gem frontGemPotential = _board.GetGem(hex);
-			Gem backGemPotential = _board.GetGem(u);
+			Gem backGemPotential = _board.GetGem(otherHex);
 			
-			// Walks from hex toward u, counting empty hexes. The first gap sets the pair to the
-			// gems on either side of it; with no gap, the pair stays the gems at hex and u.
-			while(testingHex != u && cascadeAhead < 2) // eeeeek expensive!!!
+			// Walks from hex toward otherHex, counting empty hexes. The first gap sets the pair to
+			// the gems on either side of it; with no gap, the pair stays the gems at hex and otherHex.
+			while(testingHex != otherHex && cascadeAhead < 2) // eeeeek expensive!!!
 			{
 				testingHex = HexMap.GetDirection(testingHex, direction);
 				if(!_board.GetGem(testingHex))
@@ -99,11 +99,10 @@ public class BoardConflictProcessor : ActionProcessor
 					if(cascadeAhead == 0) 
 					{
 						frontGemPotential = _board.GetGem(HexMap.GetDirection(testingHex, direction));
-						backGemPotential = _board.GetGem(HexMap.GetDirection(testingHex, v));
+						backGemPotential = _board.GetGem(HexMap.GetDirection(testingHex, otherDirection));
 					}
 					cascadeAhead++;
 				}
-				else continue;
 			}
 			// Two or more empty hexes between them means the gems don't meet this beat.
 			if(cascadeAhead > 1) continue; // wrong hex
