@@ -171,11 +171,11 @@ public class MusicManager : MonoTimeable
     /// </summary>
     public override void SelectMood()
     {
-        int oldId = _currentMoodId;
-        while(oldId == _currentMoodId)
-            oldId = (int)(Random.value * moods.Length);
+        int newId = _currentMoodId;
+        while(newId == _currentMoodId)
+            newId = (int)(Random.value * moods.Length);
 
-        _currentMoodId = oldId;
+        _currentMoodId = newId;
         _metronome.bpm = currentMood.bpm;
 
         sounds.Clear();
@@ -532,7 +532,7 @@ public class Riff
     public RiffInstruction[] measure;
 
     [System.NonSerialized]
-    static Hashtable INCREMENTS = new Boo.Lang.Hash {
+    static Hashtable INCREMENTS = new Hashtable {
         { "s",       1 }, // sixteenth note
         { "S",       1.5f }, //sixteenth note triplet
         { "e",       2 }, // eighth note
@@ -550,7 +550,7 @@ public class Riff
     {
         Debug.Log(line);
         int measurePosition = 0;
-        string[] beats = line.Split(","[0]);
+        string[] beats = line.Split(',');
         UnityScript.Lang.Array instructions = new UnityScript.Lang.Array();
         foreach(string bt in beats)
         {
