@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 [System.Serializable]
+[RequireComponent( typeof(Board) )]
 public class Effect : MonoBehaviour
 {
 	public GemType			type;
@@ -73,6 +74,5 @@ public class Effect : MonoBehaviour
 	
 	public virtual void Main()
 	{
-		new RequireComponent( typeof(Board) );
 	}
 }
