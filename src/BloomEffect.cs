@@ -124,14 +124,14 @@ public class BloomEffect : Effect
 	
 	protected virtual void _detectSpecialForms()
 	{
-		Gem[] gemHxs = (Gem[])seeds.ToBuiltin( typeof(Gem) );
+		Gem[] seedGems = (Gem[])seeds.ToBuiltin( typeof(Gem) );
 		// Checked largest first, so at most one form scores: 30+ final, 12-29 hyper, 7-11 perfect.
-		if ( gemHxs.Length >= 30 )
+		if ( seedGems.Length >= 30 )
 		{
 			_scores.AddScore( ScoreType.FINAL_BLOOM, null, 1 );
 			board.state.finalBloom = true;
 		}
-		else if ( gemHxs.Length >= 12 )
+		else if ( seedGems.Length >= 12 )
 		{
 			// Hyper bloom
 			HexDirection[] directions = new HexDirection[] { HexDirection.DR, HexDirection.DR,
@@ -142,14 +142,14 @@ public class BloomEffect : Effect
 			                                  HexDirection.R, HexDirection.R };
 			// Hyper needs a 12-step walk from some seed, two steps in each direction, landing only
 			// on group gems.
-			foreach ( Gem gem in gemHxs )
+			foreach ( Gem gem in seedGems )
 			{
 				Hex hx = gem.hex;
 				bool found = true;
 				foreach ( HexDirection dir in directions )
 				{
 					hx = HexMap.GetDirection( hx.u, hx.v, dir );
-					if ( System.Array.IndexOf( gemHxs, board.GetGem(hx) ) < 0 )
+					if ( System.Array.IndexOf( seedGems, board.GetGem(hx) ) < 0 )
 					{
 						found = false;
 						break;
@@ -162,16 +162,16 @@ public class BloomEffect : Effect
 			}
 			
 		}
-		else if ( gemHxs.Length >= 7 )
+		else if ( seedGems.Length >= 7 )
 		{
 			// Perfect needs some seed whose every neighbour is also in the group.
-			foreach ( Gem gem in gemHxs )
+			foreach ( Gem gem in seedGems )
 			{
 				bool found = true;
 				Hex[] neighbors = HexMap.GetNeighbors( gem.hex.u, gem.hex.v );
 				foreach ( Hex hx in neighbors )
 				{
-					if ( System.Array.IndexOf( gemHxs, board.GetGem(hx) ) < 0 )
+					if ( System.Array.IndexOf( seedGems, board.GetGem(hx) ) < 0 )
 					{
 						found = false;
 						break;

@@ -93,8 +93,8 @@ public class BoardLogic : MonoBehaviour
 		List<Gem>				queue			= new List<Gem>();
 					queue.Add(gem);
 		
-		Dictionary<Hex, bool>	checked_		= new Dictionary<Hex, bool>();
-					checked_[gem.hex]				= true;
+		Dictionary<Hex, bool>	checkedHexes	= new Dictionary<Hex, bool>();
+					checkedHexes[gem.hex]			= true;
 		int 					targetColor		= -1;
 		
 		for(int index = 0; index < queue.Count; index++)
@@ -113,14 +113,14 @@ public class BoardLogic : MonoBehaviour
 				cgem		= board.GetGem(adjHex);
 				
 				// Check to see if the hex contains a gem
-				if(!cgem || checked_.ContainsKey(adjHex)) continue;
+				if(!cgem || checkedHexes.ContainsKey(adjHex)) continue;
 				
 				// Check to see if the color is correct
 				if(cgem.color_id != targetColor && !cgem.isPromiscuous && targetColor != -1) continue;
 				
 				queue.Add(cgem);
 				
-				checked_[adjHex] = true;					
+				checkedHexes[adjHex] = true;					
 			}
 		}
 				
