@@ -54,17 +54,17 @@ public class BoardLogic : MonoBehaviour
 		
 		// Grab the least equivalent region for each seed
 		Dictionary<int, UnityScript.Lang.Array> 	compactedRegions	= new Dictionary<int, UnityScript.Lang.Array>();
-		int 								lowestEquil;
+		int 								lowestRegion;
 		
 		foreach(Gem seed in seeds)
 		{
 			// The lowest id in an equivalence set is its key, so every seed of one cluster lands
 			// in the same list.
-			lowestEquil = RegionEquivalence.GetLowestEquivalentRegion(seedRegionMap[seed.hex]);
+			lowestRegion = RegionEquivalence.GetLowestEquivalentRegion(seedRegionMap[seed.hex]);
 			
-			if(!compactedRegions.ContainsKey(lowestEquil))	compactedRegions[lowestEquil] = new UnityScript.Lang.Array();
+			if(!compactedRegions.ContainsKey(lowestRegion))	compactedRegions[lowestRegion] = new UnityScript.Lang.Array();
 			
-			compactedRegions[lowestEquil].Push(seed);
+			compactedRegions[lowestRegion].Push(seed);
 		}
 		
 		// Return an array of arrays
