@@ -43,7 +43,6 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Floor(float f) { return (float)Math.Floor(f); }
-		public static float Round(float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }
 		public static float Clamp01(float t) { return t < 0 ? 0 : t > 1 ? 1 : t; }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 	}
